@@ -25,7 +25,8 @@ SceneManager.LoadScene("Main");
 for (string line = ""; !Engine.quit && line != null; line = Console.ReadLine())
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    Vector3 At() => new(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
+    float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
+    Vector3 At() => new(Number(1), Number(2), 0);
     switch (words.FirstOrDefault())
     {
         case "click": // as a UI button's onClick would
@@ -48,7 +49,7 @@ for (string line = ""; !Engine.quit && line != null; line = Console.ReadLine())
             Input.held.Remove("Fire1");
             break;
         case "wait":
-            for (float t = 0; t < float.Parse(words[1], CultureInfo.InvariantCulture); t += Time.deltaTime) Engine.Frame();
+            for (float t = 0; t < Number(1); t += Time.deltaTime) Engine.Frame();
             break;
     }
     Engine.Frame();
