@@ -22,6 +22,7 @@ foreach (var (scene, finish) in new[] { ("Game1_1", "finish"), ("Game1_2", "fini
 
 new GameObject("ads").AddComponent<ADS>();
 SceneManager.LoadScene("Main");
+// The first pass, with no command yet, runs the first frame.
 for (string line = ""; !Engine.quit && line != null; line = Console.ReadLine())
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -45,7 +46,11 @@ for (string line = ""; !Engine.quit && line != null; line = Console.ReadLine())
             Vector3 from = Input.mousePosition, way = At() + from * -1;
             int steps = (int)Math.Ceiling(Math.Max(Math.Abs(way.x), Math.Abs(way.y)) / 0.25);
             Input.held.Add("Fire1");
-            for (int i = 1; i <= steps; i++, Engine.Frame()) Input.mousePosition = from + way * ((float)i / steps);
+            for (int i = 1; i <= steps; i++)
+            {
+                Input.mousePosition = from + way * ((float)i / steps);
+                Engine.Frame();
+            }
             Input.held.Remove("Fire1");
             break;
         case "wait":
