@@ -1,5 +1,5 @@
-// Stand-in for Google Mobile Ads (AdMob), which can't run here: no network, so an ad loads at once,
-// and a banner or interstitial that is shown prints a line with its unit id.
+// Stand-in for Google Mobile Ads (AdMob), which can't run here: no network, so an ad loads at once;
+// a loaded banner and a shown interstitial print a line with their unit id.
 using System;
 
 namespace GoogleMobileAds.Api;
