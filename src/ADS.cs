@@ -19,6 +19,7 @@ public class ADS : MonoBehaviour
 
     public InterstitialAd interstitial;
     public int countADS, count;
+    bool interstitialFailed;
     void Awake()
     {
         // Starting at 2 makes the first Show call display an ad; after that, the reset to 0 plus
@@ -55,8 +56,11 @@ public class ADS : MonoBehaviour
         adUnitId = InterstitialID;
 
 
-        // Initialize an InterstitialAd.
+        // Initialize an InterstitialAd, releasing the one it replaces.
+        this.interstitial?.Destroy();
         this.interstitial = new InterstitialAd(adUnitId);
+        interstitialFailed = false;
+        this.interstitial.OnAdFailedToLoad += (sender, args) => interstitialFailed = true;
 
         // Create an ad request.
         AdRequest request = new AdRequest.Builder().AddTestDevice(TestDeviceID).Build();
@@ -76,9 +80,14 @@ public class ADS : MonoBehaviour
 
     IEnumerator showGoogle()
     {
-        // Polls every half second until the interstitial has loaded.
+        // Polls every half second until the interstitial has loaded; a failed one is requested again for a later call.
         while (!interstitial.IsLoaded())
         {
+            if (interstitialFailed)
+            {
+                RequestInterstitial();
+                yield break;
+            }
             yield return new WaitForSeconds(0.5f);
 
         }

@@ -12,6 +12,7 @@ public class MenuSelect : MonoBehaviour {
 	/// </summary>
 	private int AdVideo;
 	public GameObject dial_ads;
+	private bool adsWaiting;
 	void Awake(){
 		AdVideo = PlayerPrefs.GetInt ("AdVideo", 1);
 	}
@@ -45,7 +46,11 @@ public class MenuSelect : MonoBehaviour {
 	}
 	public void onClickAdsYes(){
 		aud.Play ();
-		StartCoroutine (ShowADS ());
+		// A second tap while the video is awaited starts no second one.
+		if (!adsWaiting) {
+			adsWaiting = true;
+			StartCoroutine (ShowADS ());
+		}
 	}
 	//Показывает рекламу.
 	IEnumerator ShowADS(){
@@ -58,6 +63,7 @@ public class MenuSelect : MonoBehaviour {
 		//Если реклама готова и инициализирована подготавливаем параметры и показываем рекламу
 		ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
 		Advertisement.Show ("rewardedVideo", options);
+		adsWaiting = false;
 		dial_ads.SetActive (false);
 	}
 

@@ -1,5 +1,5 @@
-// Stand-in for Google Mobile Ads (AdMob), which can't run here: no network, so an ad loads at once;
-// a loaded banner and a shown interstitial print a line with their unit id.
+// Stand-in for Google Mobile Ads (AdMob), which can't run here: no network, so an ad loads at once,
+// unless a test's own call sets failLoads; a loaded banner and a shown interstitial print a line with their unit id.
 using System;
 
 namespace GoogleMobileAds.Api;
@@ -17,6 +17,8 @@ public class AdSize { public static readonly AdSize SmartBanner = new AdSize(); 
 
 public enum AdPosition { Bottom }
 
+public class AdFailedToLoadEventArgs : EventArgs { }
+
 public class BannerView
 {
     readonly string adUnitId;
@@ -28,8 +30,15 @@ public class InterstitialAd
 {
     readonly string adUnitId;
     bool loaded;
+    public static bool failLoads;
+    public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
     public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
-    public void LoadAd(AdRequest request) => loaded = true;
+    public void LoadAd(AdRequest request)
+    {
+        if (failLoads) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
+        else loaded = true;
+    }
     public bool IsLoaded() => loaded;
     public void Show() => Console.WriteLine("AdMob: interstitial " + adUnitId);
+    public void Destroy() => loaded = false;
 }

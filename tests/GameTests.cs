@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
@@ -16,7 +17,7 @@ public class GameTests
     public GameTests()
     {
         Engine.Reset();
-        (Advertisement.isInitialized, Advertisement.result) = (false, ShowResult.Failed);
+        (Advertisement.isInitialized, Advertisement.result, InterstitialAd.failLoads) = (false, ShowResult.Failed, false);
         Console.SetOut(output);
         ads = new GameObject("ads").AddComponent<ADS>();
     }
@@ -63,6 +64,12 @@ public class GameTests
         var shown = new Action[] { ads.Show, ads.Show, ads.Show, ads.Show1, ads.Show1, ads.Show1, ads.Show1 }
             .Select(Printed).Select(p => p.Contains("AppAche: ad") ? "AppAche" : p.Contains("AdMob: interstitial") ? "AdMob" : "");
         Assert.Equal(new[] { "AdMob", "", "AdMob", "", "AdMob", "", "AppAche" }, shown);
+        string ShowFourTimes() => Printed(() => { for (int i = 0; i < 4; i++) ads.Show(); Frames(16); });
+        InterstitialAd.failLoads = true; // the network drops after the next ad is shown
+        ShowFourTimes();
+        InterstitialAd.failLoads = false;
+        // The failed ad is requested again and shown once: no call stays polling from the drop.
+        Assert.Single(ShowFourTimes().Split('\n'), line => line.StartsWith("AdMob: interstitial"));
     }
 
     [Fact]
