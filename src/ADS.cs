@@ -43,22 +43,15 @@ public class ADS : MonoBehaviour
 
     private void RequestBanner()
     {
-        string adUnitId;
-        adUnitId = BannerID;
-
-        BannerView bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
+        BannerView bannerView = new BannerView(BannerID, AdSize.SmartBanner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().AddTestDevice(TestDeviceID).Build();
         bannerView.LoadAd(request);
     }
     private void RequestInterstitial()
     {
-        string adUnitId;
-        adUnitId = InterstitialID;
-
-
         // Initialize an InterstitialAd, releasing the one it replaces.
         this.interstitial?.Destroy();
-        this.interstitial = new InterstitialAd(adUnitId);
+        this.interstitial = new InterstitialAd(InterstitialID);
         interstitialFailed = false;
         this.interstitial.OnAdFailedToLoad += (sender, args) => interstitialFailed = true;
 
@@ -112,8 +105,7 @@ public class ADS : MonoBehaviour
             }
             else
             {
-                string nameAppacheSpace = AppacheID;
-                AppAcheAds.LoadAd(nameAppacheSpace, this);
+                AppAcheAds.LoadAd(AppacheID, this);
                 count++;
                 countADS = 0;
             }

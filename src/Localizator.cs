@@ -80,7 +80,7 @@ public class Localizator
         }
         catch (Exception e)
         {
-            Debug.Log(e.StackTrace.ToString());
+            Debug.Log(e.StackTrace);
         }
 
         return result;
@@ -94,7 +94,7 @@ public class Localizator
         }
         catch (Exception e)
         {
-            Debug.Log(e.StackTrace.ToString());
+            Debug.Log(e.StackTrace);
         }
 
         // Reached only when the lookup throws; callers get null for an unknown key.
