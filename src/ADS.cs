@@ -91,7 +91,7 @@ public class ADS : MonoBehaviour
     }
 
 
-    public void Show1()
+    public void ShowAlternating()
     {
         if (countADS > 1)
         {

@@ -24,8 +24,8 @@ public class Ball : MonoBehaviour {
 	void Update () {
 		Vector2 mousePosition = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 		// Dragging only happens while the pointer is over the ball's sprite bounds.
-		bool pos = (GetComponent<SpriteRenderer> ().bounds.Contains (mousePosition));
-		if (pos && Input.GetButton ("Fire1")) {
+		bool overBall = GetComponent<SpriteRenderer> ().bounds.Contains (mousePosition);
+		if (overBall && Input.GetButton ("Fire1")) {
 			if (rule == 1){
 				Destroy(tutorial);
 				PlayerPrefs.SetInt ("rule", 0);

@@ -10,14 +10,14 @@ public class MenuGame : MonoBehaviour {
 	}
 	void LateUpdate (){
 		if (Input.GetButtonDown ("Cancel")) {
-			// Leaving a level through Back calls Show1, not the Show used on the way into a level.
-			FindObjectOfType<ADS> ().Show1 ();
+			// Leaving a level through Back calls ShowAlternating, not the Show used on the way into a level.
+			FindObjectOfType<ADS> ().ShowAlternating ();
 			SceneManager.LoadScene ("Main");
 		}
 	}
 	public void onClickBack(){
 		aud.Play ();
-		FindObjectOfType<ADS> ().Show1 ();
+		FindObjectOfType<ADS> ().ShowAlternating ();
 		SceneManager.LoadScene ("Main");
 	}
 }

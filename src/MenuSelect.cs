@@ -41,7 +41,7 @@ public class MenuSelect : MonoBehaviour {
 	}
 	public void onClickBack(){
 		aud.Play ();
-		FindObjectOfType<ADS> ().Show1 ();
+		FindObjectOfType<ADS> ().ShowAlternating ();
 		SceneManager.LoadScene ("Main");
 	}
 	public void onClickAdsYes(){
@@ -105,7 +105,7 @@ public class MenuSelect : MonoBehaviour {
 			if (dial_ads.activeSelf) {
 				dial_ads.SetActive (false);
 			} else {
-				FindObjectOfType<ADS> ().Show1 ();
+				FindObjectOfType<ADS> ().ShowAlternating ();
 				SceneManager.LoadScene ("Main");
 			}
 		}

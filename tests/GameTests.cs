@@ -61,7 +61,7 @@ public class GameTests
     {
         Assert.Contains("AdMob: banner YOUR_ADMOB_BANNER_AD_UNIT_ID", Printed(Engine.Frame));
         Assert.True(Advertisement.isInitialized);
-        var shown = new Action[] { ads.Show, ads.Show, ads.Show, ads.Show1, ads.Show1, ads.Show1, ads.Show1 }
+        var shown = new Action[] { ads.Show, ads.Show, ads.Show, ads.ShowAlternating, ads.ShowAlternating, ads.ShowAlternating, ads.ShowAlternating }
             .Select(Printed).Select(p => p.Contains("AppAche: ad") ? "AppAche" : p.Contains("AdMob: interstitial") ? "AdMob" : "");
         Assert.Equal(new[] { "AdMob", "", "AdMob", "", "AdMob", "", "AppAche" }, shown);
         string ShowFourTimes() => Printed(() => { for (int i = 0; i < 4; i++) ads.Show(); Frames(16); });
@@ -217,7 +217,7 @@ public class GameTests
         Opens("Main");
         Menu<MenuGame>();
         Frames(2, "Cancel");
-        Assert.Equal(2, ads.countADS); // counted by Show1, which shows an ad every second time
+        Assert.Equal(2, ads.countADS); // counted by ShowAlternating, which shows an ad every second time
         Assert.Null(GameObject.Find("menu")); // Main is loaded again
     }
 }
