@@ -202,7 +202,7 @@ public class GameTests
     public void FloatingObstacleTurnsBackAtEachEnd()
     {
         var obstacle = new GameObject("level").AddComponent<BallFloat>();
-        (obstacle.begin, obstacle.end, obstacle.speed, obstacle.tilt) = (new Vector3(0, 0, 0), new Vector3(0, 2, 0), 32, 10);
+        (obstacle.begin, obstacle.end, obstacle.speed, obstacle.tilt) = (new Vector3(0, 0, 0), new Vector3(0, 2, 0), 1 / Time.deltaTime, 10);
         var heights = Enumerable.Range(0, 5).Select(_ => { Engine.Frame(); return obstacle.transform.position.y; }).ToArray();
         Assert.Equal(new[] { 1f, 2, 1, 0, 1 }, heights);
         Assert.Equal(50f, obstacle.transform.eulerAngles.y);
